@@ -298,8 +298,8 @@ namespace UIKit
             var deviceMask = deviceLandscape ? UIInterfaceOrientationMask.Landscape : UIInterfaceOrientationMask.Portrait;
             var allowed = (navigationController.GetSupportedInterfaceOrientations() & deviceMask) != 0;
             var landscape = allowed ? deviceLandscape : !deviceLandscape;
-            UIScreen.MainScreen.Bounds = landscape ? LandscapeBounds : PortraitBounds;
-            var bounds = UIScreen.MainScreen.Bounds;
+            var bounds = landscape ? LandscapeBounds : PortraitBounds;
+            UIScreen.MainScreen.Bounds = bounds;
             Console.WriteLine(FormattableString.Invariant($"{(landscape ? "landscape" : "portrait")} {bounds.Width}x{bounds.Height}"));
             Console.WriteLine("navigation bar {0}, stack: {1}", navigationController.NavigationBar.Hidden ? "hidden" : "shown",
                 string.Join(" > ", navigationController.ViewControllers.Select(controller => controller.GetType().Name)));
